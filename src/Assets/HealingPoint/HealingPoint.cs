@@ -25,6 +25,7 @@ public class HealingPoint
 			
 			if (hp == 0)
 			{
+				SetDegree();
 				return;
 			}
 		}
@@ -77,7 +78,7 @@ public class HealingPoint
 
 		values[others_degree] += others_numb;
 
-		if (others_degree > 1)
+		if (others_degree > 0)
 		{
 			this.values[others_degree - 1] += others_sub;
 			CarryCheck(others_degree - 1);
