@@ -133,7 +133,7 @@ public static class Program
 			}
 			return;
 		}
-		Console.WriteLine(objectName + " has no method " + method + " taking " + string.Join(" ", args.Prepend(args.Length.ToString())));
+		Console.WriteLine(objectName + " has no method " + method + " for " + args.Length + " argument(s): " + string.Join(" ", args));
 	}
 
 	static object Convert(string text, Type type)

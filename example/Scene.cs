@@ -99,6 +99,7 @@ public static class Scene
 			spinner.stars[i] = planet;
 			Fill(planet);
 		}
+		spinner.stars[0].gameObject.SetActive(false);
 		spinner.onClickParticle = World<ParticleSystem>("OnClickParticle", null, new Vector3(0, 100, 0));
 		spinner.heartMenu = (Menu_Heart)ui.mainMenus[1];
 
