@@ -191,7 +191,8 @@ public static class Program
 			Console.WriteLine("no object " + name);
 			return;
 		}
-		string where = go.transform is RectTransform rect ? "anchored at " + rect.anchoredPosition : "at " + ScreenPosition(go.transform);
+		string where = go.transform is RectTransform rect ? "anchored at " + rect.anchoredPosition
+			: "at " + ScreenPosition(go.transform) + ", scale " + go.transform.localScale;
 		Console.WriteLine(name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", " + where);
 		foreach (Component c in Components(go))
 		{

@@ -46,4 +46,19 @@ static class Game
 	{
 		return Get<Text>(name).text;
 	}
+
+	public static int Count(string name)
+	{
+		return GameLoop.Objects.Count(go => go.name == name && go.activeInHierarchy);
+	}
+
+	public static bool Played(AudioClip clip)
+	{
+		return SoundManager.instance.audioSource.played.Contains(clip);
+	}
+
+	public static string TotalHp
+	{
+		get { return Text("CryingUISystem.txt_HpTotal"); }
+	}
 }

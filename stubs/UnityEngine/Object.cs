@@ -266,7 +266,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		internal bool awoken;
-		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
