@@ -30,6 +30,19 @@ public static class Program
 		{
 			return true;
 		}
+		try
+		{
+			return Run(words, line);
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+		{
+			Console.WriteLine("cannot read: " + line.Trim());
+			return true;
+		}
+	}
+
+	static bool Run(string[] words, string line)
+	{
 		switch (words[0])
 		{
 			case "quit":
@@ -39,11 +52,11 @@ public static class Program
 				Wait(frameTime);
 				break;
 			case "mouse" when words.Length >= 2:
-				GameLoop.mouseHeld = words[1] != "up";
-				if (GameLoop.mouseHeld)
+				if (words[1] != "up")
 				{
 					Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
 				}
+				GameLoop.mouseHeld = words[1] != "up";
 				Wait(frameTime);
 				break;
 			case "touch" when words.Length >= 2:

@@ -60,7 +60,10 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in pairs[i].GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
-					field.SetValue(pairs[i + 1], Remap(field.GetValue(pairs[i]), map));
+					if (!field.IsInitOnly)
+					{
+						field.SetValue(pairs[i + 1], Remap(field.GetValue(pairs[i]), map));
+					}
 				}
 			}
 			clone.transform.position = position;
