@@ -171,7 +171,7 @@ namespace UnityEngine
 			if (mouseHeld && !mouseWasHeld)
 			{
 				mouseTarget = null;
-				foreach (Collider2D collider in ActiveColliders())
+				foreach (Collider2D collider in Active<Collider2D>())
 				{
 					foreach (Camera camera in Active<Camera>())
 					{
@@ -199,19 +199,19 @@ namespace UnityEngine
 
 		static void UpdateTriggers()
 		{
-			List<Collider2D> colliders = ActiveColliders();
-			var now = new HashSet<(Collider2D, Collider2D)>();
+			List<Collider2D> colliders = Active<Collider2D>();
+			var touching = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					if (colliders[i].Holds(colliders[j].transform.position, colliders[j].radius))
 					{
-						now.Add((colliders[i], colliders[j]));
+						touching.Add((colliders[i], colliders[j]));
 					}
 				}
 			}
-			foreach ((Collider2D a, Collider2D b) in now)
+			foreach ((Collider2D a, Collider2D b) in touching)
 			{
 				if (!overlaps.Contains((a, b)))
 				{
@@ -221,19 +221,14 @@ namespace UnityEngine
 			}
 			foreach ((Collider2D a, Collider2D b) in overlaps)
 			{
-				if (!now.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b))
+				if (!touching.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b))
 				{
 					Send(a.gameObject, "OnTriggerExit2D", b);
 					Send(b.gameObject, "OnTriggerExit2D", a);
 				}
 			}
 			overlaps.Clear();
-			overlaps.UnionWith(now);
-		}
-
-		static List<Collider2D> ActiveColliders()
-		{
-			return Active<Collider2D>();
+			overlaps.UnionWith(touching);
 		}
 
 		static List<T> Active<T>() where T : Component
