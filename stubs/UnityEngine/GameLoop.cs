@@ -171,9 +171,10 @@ namespace UnityEngine
 			if (mouseHeld && !mouseWasHeld)
 			{
 				mouseTarget = null;
+				List<Camera> cameras = Active<Camera>();
 				foreach (Collider2D collider in Active<Collider2D>())
 				{
-					foreach (Camera camera in Active<Camera>())
+					foreach (Camera camera in cameras)
 					{
 						if (collider.Holds(camera.ScreenToWorldPoint(Input.mousePosition), 0))
 						{
@@ -231,7 +232,7 @@ namespace UnityEngine
 			overlaps.UnionWith(touching);
 		}
 
-		static List<T> Active<T>() where T : Component
+		internal static List<T> Active<T>() where T : Component
 		{
 			var found = new List<T>();
 			foreach (GameObject go in objects)

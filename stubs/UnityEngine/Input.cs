@@ -66,18 +66,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get
-			{
-				foreach (GameObject go in GameLoop.objects)
-				{
-					Camera camera = go.GetComponent<Camera>();
-					if (camera != null && go.tag == "MainCamera" && go.activeInHierarchy)
-					{
-						return camera;
-					}
-				}
-				return null;
-			}
+			get { return GameLoop.Active<Camera>().Find(camera => camera.tag == "MainCamera"); }
 		}
 
 		float UnitsPerPixel
