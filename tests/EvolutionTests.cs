@@ -23,6 +23,19 @@ public class EvolutionTests
 	}
 
 	[Fact]
+	public void DroppingBetweenTwoHeartsOfTheTierMergesWithOneOnly()
+	{
+		Game.Start(save);
+
+		Game.Run("mouse 600 940", "mouse 360 940", "mouse up", "wait 0");
+
+		Assert.Equal(2, Game.Count("Heart1(Clone)"));
+		Assert.Equal(3, Game.Count("Heart2(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("heart_1"));
+		Assert.Equal(3, PlayerPrefs.GetInt("heart_2"));
+	}
+
+	[Fact]
 	public void DroppingOntoAnotherTierMergesNothing()
 	{
 		Game.Start(save);

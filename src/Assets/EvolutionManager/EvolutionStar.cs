@@ -117,6 +117,7 @@ public class EvolutionStar : MonoBehaviour
 
                 Destroy(collisionList[i].gameObject);
                 Destroy(this.gameObject);
+                break;
             }
         }
 	}
