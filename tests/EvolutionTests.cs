@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 2: hearts dragged onto one of the same tier evolve.
+// Hearts dragged onto one of the same tier evolve.
 public class EvolutionTests
 {
 	const string save = "HeartHighestTier=2 heart_1=4 heart_2=2";

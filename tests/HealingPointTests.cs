@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 1: healing-point numbers, as PlayerData uses them.
+// Healing-point numbers, as PlayerData uses them.
 public class HealingPointTests
 {
 	[Fact]

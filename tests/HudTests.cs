@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 4 to 7 and 9: the garden, the language, the HUD, its messages, elements and panels.
+// The garden, the language, the HUD, its messages, elements and panels.
 public class HudTests
 {
 	static Vector2 Anchored(string name)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 3: heart planets spin, charge and are collected.
+// Heart planets spin, charge and are collected.
 public class PlanetTests
 {
 	static void Swipe(int y)

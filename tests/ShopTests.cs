@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Job 8 and the shop: rewards by video ad through Unity Ads or AdMob, and their cooldowns.
+// The shop: rewards by video ad through Unity Ads or AdMob, and their cooldowns.
 public class ShopTests
 {
 	static string Message
