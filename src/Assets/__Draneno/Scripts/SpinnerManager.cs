@@ -188,7 +188,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 				//rotation process per 360 degree
-				if (accumulateRotation > soundThreshold || accumulateRotation < -360)
+				if (accumulateRotation > soundThreshold || accumulateRotation < -soundThreshold)
 				{
 					accumulateRotation = 0;
 					if (BottomUIManager.instance.IsDuration(BottomUIType.SpinTear) == true)
@@ -336,7 +336,7 @@ public class SpinnerManager : MonoBehaviour
 		int orbit2_count = 0;
 		int orbit3_count = 0;
 
-		if (PlayerData.HeartHighestTier > 5)
+		if (PlayerData.HeartHighestTier > firstOrbitPlanetCount)
 		{
 			orbit2_count = Mathf.Min(PlayerData.HeartHighestTier - firstOrbitPlanetCount, secondOrbitPlanetCount);
 		}
@@ -369,7 +369,7 @@ public class SpinnerManager : MonoBehaviour
 
 	public void SetOrbitScale()
 	{
-		if (PlayerData.HeartHighestTier <= 5)
+		if (PlayerData.HeartHighestTier <= firstOrbitPlanetCount)
 		{
 			scaleMax = new Vector3(2.5f, 2.5f, 2.5f);
 		}
